@@ -1,0 +1,6 @@
+namespace ObnoRio
+{
+  public class Command
+  {
+  }
+}
