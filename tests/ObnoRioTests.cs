@@ -66,6 +66,7 @@ namespace Tests
 
         accepted.Close();
         Assert.Throws<ObjectDisposedException>(() => args.IP);
+        Assert.Throws<ObjectDisposedException>(() => args.Port);
       }
       finally
       {
